@@ -9,6 +9,10 @@ public class MainMenu : MonoBehaviour {
 	public GameObject main;
 	public GameObject game;
 	
+	void Awake()
+	{
+		anim = GetComponent<Animator>();
+	}
 	public void Quit()
 	{
 		Debug.Log("game is exiting");
@@ -31,6 +35,11 @@ public class MainMenu : MonoBehaviour {
 		anim.SetInteger("ArcherState", 0);
 		Invoke("ArcherIdleState", 0.5f);
 		}
+	}
+	void ArcherIdleState()
+	{
+		// 1 is the idle state, as in AnimatorScript.
+		anim.SetInteger("ArcherState", 1);
 	}
 	
 	// Update is called once per frame

@@ -20,7 +20,7 @@ public class Movement : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        if (LevelManager.Instance.currentState == LevelManager.GameState.Playing && !AnimatorScript.instance.animate)
+        if (LevelManager.Instance.currentState == LevelManager.MainStates.Game && !AnimatorScript.instance.animate)
         {
 
             float horizontal = MovementJoystick.GetAxis("Horizontal");
