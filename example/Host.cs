@@ -2,6 +2,7 @@
 // runs the frames and turns typed commands into key presses, button clicks, joystick moves and
 // physics contacts.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -104,7 +105,7 @@ public class Host
             var line = "  " + o.name;
             if (o.transform.position.sqrMagnitude > 0) line += " at " + o.transform.position;
             if (o.GetComponent<Text>() != null) line += " \"" + o.GetComponent<Text>().text?.Trim() + "\"";
-            foreach (var pair in o.GetComponent<Animator>()?.integers ?? Enumerable.Empty<System.Collections.Generic.KeyValuePair<string, int>>())
+            foreach (var pair in o.GetComponent<Animator>()?.integers ?? Enumerable.Empty<KeyValuePair<string, int>>())
                 line += " " + pair.Key + "=" + pair.Value;
             if (o.GetComponent<AudioSource>()?.mute == true) line += " (muted)";
             output.WriteLine(line);
