@@ -9,7 +9,8 @@ public class FollowCamera: MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		if (target != null)
+			positionOffset = transform.position - target.transform.position;
 	}
 	
 	// Update is called once per frame
@@ -19,9 +20,10 @@ public class FollowCamera: MonoBehaviour {
 			transform.LookAt( target.transform );
 			if(move)
 			{
-				// Orbits 15° per second about world Z. The next line then sets the position to
-				// target plus positionOffset, which is zero here.
+				// Orbits 15° per second about world Z, keeping the offset from the target that the
+				// camera had at the start, turned by the orbit.
 				transform.RotateAround(target.transform.position,Vector3.forward,Time.deltaTime*15);
+				positionOffset = Quaternion.AngleAxis(Time.deltaTime*15, Vector3.forward) * positionOffset;
 				transform.position = target.transform.position + positionOffset;
 			}
 		}

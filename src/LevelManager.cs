@@ -206,12 +206,12 @@ public class LevelManager : MonoBehaviour {
         {
             timeCount -= Time.deltaTime;
         }
-        // Time runs out when timeCount falls below timecount2. That sets Gameover directly,
-        // without OnGameOver.
+        // Time runs out when timeCount falls below timecount2. That ends the game once, through
+        // OnGameOver, which freezes time.
         if (timeCount < timecount2)
         {
             timecounterText.text = null;
-            currentState = MainStates.Gameover;
+            if (currentState != MainStates.Gameover) OnGameOver();
             Debug.Log("khan");
         }
         else
@@ -221,12 +221,12 @@ public class LevelManager : MonoBehaviour {
             int time = (int)timeCount;
             timecounterText.text = string.Empty + time.ToString();
         }
-        // This runs every frame while the counts are equal, queuing another OnlevelComplete 1.5 s
-        // out each time. With TargetScore 0 it fires from the first frame.
+        // While the counts are equal, one OnlevelComplete at a time is queued 1.5 s out. With
+        // TargetScore 0 it is queued from the first frame.
         if (TargetScore == killed)
         {
 			TargetText.text = null;
-            Invoke("OnlevelComplete",1.5f);
+            if (!IsInvoking("OnlevelComplete")) Invoke("OnlevelComplete",1.5f);
         }
         else
         {

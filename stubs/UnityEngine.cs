@@ -136,6 +136,8 @@ namespace UnityEngine
                 Engine.invokes.Add((this, methodName, Engine.scaledTime + time));
         }
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Any(v => v.target == this && v.method == methodName);
+
         public static void print(object message) => Debug.Log(message);
     }
 

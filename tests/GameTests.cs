@@ -160,6 +160,7 @@ public class LevelTests : Session
         Run("click LevelManager OnRestartClicked", "wait 9.5", "key Z", "key Z", "key Z", "wait 1.6");
         Assert.True(Active("LevelCompletePanel"));
         Assert.Equal(2, PlayerPrefs.GetInt("unlocklevel"));
+        Assert.Equal(2, output.ToString().Split('\n').Count(line => line.Trim() == "level complete"));
     }
 
     [Fact]
@@ -318,13 +319,14 @@ public class LevelTests : Session
         var look = (player.position - camera.transform.position).normalized;
         Assert.Equal(1, Vector3.Dot(look, camera.transform.forward), 3);
 
+        // Orbiting keeps the start's offset (0, 2, -5) from the player, turned 15° a second about Z.
         camera.GetComponent<FollowCamera>().move = true;
-        Run("axis Horizontal 0");
-        Assert.Equal(player.position, camera.transform.position);
-        var up = camera.transform.up;
-        Run("wait 2");
-        Assert.Equal(30, Math.Abs(Angle(camera.transform.up) - Angle(up)), 1);
-        Assert.Equal(up.z, camera.transform.up.z, 3);
+        Run("axis Horizontal 0", "wait 2");
+        var offset = camera.transform.position - player.position;
+        Assert.Equal(90 + 15 * 2.02, Angle(offset), 1);
+        Assert.Equal(2, Math.Sqrt(offset.x * offset.x + offset.y * offset.y), 3);
+        Assert.Equal(-5, offset.z, 3);
+        Assert.Equal(-1, Vector3.Dot(offset.normalized, camera.transform.forward), 3);
     }
 
     static double Angle(Vector3 v) => Math.Atan2(v.y, v.x) * 180 / Math.PI;
