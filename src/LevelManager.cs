@@ -219,7 +219,7 @@ public class LevelManager : MonoBehaviour {
 		
             // The cast truncates, so 4.9 s shows as 4.
             int time = (int)timeCount;
-            timecounterText.text = string.Empty + time.ToString();
+            timecounterText.text = time.ToString();
         }
         // While the counts are equal, one OnlevelComplete at a time is queued 1.5 s out. With
         // TargetScore 0 it is queued from the first frame.
