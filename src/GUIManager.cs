@@ -61,7 +61,6 @@ public class GUIManager : MonoBehaviour {
     void Update()
     {
         
-        int top = PlayerPrefs.GetInt("TopScore");
         // Only Resume, Pause and Quit touch the panels. Main, Settings, Instructions and the other
         // states leave the screens as they are.
         switch (currentState)
