@@ -94,9 +94,9 @@ public class LevelManager : MonoBehaviour {
         AdmobVNTIS._showBanner();
         Debug.Log("level complete");
         currentState = MainStates.levelComplete;
-		// timeScale is set to 0 by GameoveRAdd, not here, so this method itself leaves time
+		// timeScale is set to 0 by FreezeTime, not here, so this method itself leaves time
 		// running.
-		Invoke("GameoveRAdd", 0);
+		Invoke("FreezeTime", 0);
         // Unlocks only when the highest unlocked level is finished. With unlockLevel 3 and
         // currentLevel 3 it saves 4; replaying level 2 saves nothing.
         if (unlockLevel == currentLevel)
@@ -106,7 +106,7 @@ public class LevelManager : MonoBehaviour {
         }
 
     }
-	private void GameoveRAdd()
+	private void FreezeTime()
 	{
 		Debug.Log("fffffffffffffffffffffffffffffffffffffffffffffffffffffffffff");
 		Time.timeScale = 0;
