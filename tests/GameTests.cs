@@ -323,7 +323,7 @@ public class LevelTests : Session
         camera.GetComponent<FollowCamera>().move = true;
         Run("axis Horizontal 0", "wait 2");
         var offset = camera.transform.position - player.position;
-        Assert.Equal(90 + 15 * 2.02, Angle(offset), 1);
+        Assert.Equal(90 + 15 * (2 + Host.Step), Angle(offset), 1);
         Assert.Equal(2, Math.Sqrt(offset.x * offset.x + offset.y * offset.y), 3);
         Assert.Equal(-5, offset.z, 3);
         Assert.Equal(-1, Vector3.Dot(offset.normalized, camera.transform.forward), 3);
